@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+
+[Serializable]
+public class MyEvent : UnityEvent<GameObject, string>
+{
+
+}
