@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// a point of a Pathway: the Pathway reads only its transform
+public class Waypoint : MonoBehaviour
+{
+}
