@@ -66,4 +66,33 @@ public class GameTests
         Assert.Equal(new Vector2(-5, 0), pathway.GetOffsetPosition(ref next, new Vector2(-5, 0), -3));
         Assert.Same(w0, next);
     }
+
+    [Fact]
+    public void EnemyEnteringCapturePointIsDestroyedAndCaptured()
+    {
+        GameObject enemies = new GameObject("Enemies");
+        GameObject enemy = new GameObject("Enemy");
+        Collider2D collider = enemy.AddComponent<Collider2D>();
+        enemy.transform.SetParent(enemies.transform);
+        GameObject captured = null;
+        string param = "";
+        EventManager.StartListening("Captured", (obj, p) => { captured = obj; param = p; });
+
+        GameObject capturePoint = new GameObject("CapturePoint");
+        capturePoint.AddComponent<CapturePoint>();
+        capturePoint.SendMessage("OnTriggerEnter2D", collider);
+
+        Assert.Equal(0, enemies.transform.childCount);
+        Assert.Same(enemy, captured);
+        Assert.Null(param);
+    }
+
+    [Fact]
+    public void EventReachesOnlyTheListenersOfItsName()
+    {
+        bool called = false;
+        EventManager.StartListening("Spawned", (obj, p) => called = true);
+        EventManager.TriggerEvent("Lost", null, null);
+        Assert.False(called);
+    }
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine;
 
@@ -38,6 +39,15 @@ public class GameObject : Object
 
     public T[] GetComponentsInChildren<T>() =>
         components.OfType<T>().Concat(transform.children.SelectMany(c => c.GetComponentsInChildren<T>())).ToArray();
+
+    // calls the named method, public or not, on each component that has it
+    public void SendMessage(string methodName, object value)
+    {
+        foreach (Component c in components)
+        {
+            c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(c, new[] { value });
+        }
+    }
 }
 
 public class Component : Object
