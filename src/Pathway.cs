@@ -9,11 +9,10 @@ public class Pathway : MonoBehaviour
         Waypoint nearestWaypoint = null;
         foreach (Waypoint w in this.GetComponentsInChildren<Waypoint>())
         {
-            Vector3 distance = (position - w.transform.position);
-            float cDistance = distance.magnitude;
-            if (cDistance < nearestDistance)
+            float distance = (position - w.transform.position).magnitude;
+            if (distance < nearestDistance)
             {
-                nearestDistance = cDistance;
+                nearestDistance = distance;
                 nearestWaypoint = w;
             }
         }
