@@ -161,13 +161,13 @@ public class Pathway : MonoBehaviour
             while (true)
             {
                 remainingDirection = (Vector2)currentPreviousWaypoint.transform.position - lastPosition;
-                float distanceNextWaypoint = remainingDirection.magnitude;
+                float distancePreviousWaypoint = remainingDirection.magnitude;
 
-                if (currentDistance > distanceNextWaypoint)
+                if (currentDistance > distancePreviousWaypoint)
                 {
                     nextWaypoint = currentPreviousWaypoint;
 
-                    currentDistance -= distanceNextWaypoint;
+                    currentDistance -= distancePreviousWaypoint;
                     lastPosition = currentPreviousWaypoint.transform.position;
 
                     currentPreviousWaypoint = this.GetPreviousWaypoint(currentPreviousWaypoint, false);
