@@ -85,19 +85,19 @@ public class Pathway : MonoBehaviour
     public float GetPathDistance(Waypoint fromWaypoint)
     {
         Waypoint[] waypoints = this.GetComponentsInChildren<Waypoint>();
-        bool save = false;
+        bool counting = false;
         float distance = 0f;
 
         for (int i = 0; i < waypoints.Length; i++)
         {
-            if (save)
+            if (counting)
             {
                 distance += ((Vector2)(waypoints[i].transform.position - waypoints[i - 1].transform.position)).magnitude;
             }
 
             if (waypoints[i] == fromWaypoint)
             {
-                save = true;
+                counting = true;
             }
         }
 
